@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+namespace CommandEditorDll.Model
+{
+    interface ITLVSerializer
+    {
+        List<byte[]> ToTLV();
+    }
+}
