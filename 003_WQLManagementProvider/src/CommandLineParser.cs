@@ -33,7 +33,7 @@ namespace WQLManagementProvider
         {
             var logger = Logger.Instance();
 
-            logger.WriteLine("Syntax: WQLManagementProvider.exe [/Command] {[/Argument]}");
+            logger.WriteLine("Syntax: WQLManagementProvider.exe [/Command] {{[/Argument]}}");
             logger.WriteLine();
 
             logger.WriteLine("Commands:");
