@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
-using AuthenticatePolicyUICommons.Standard.UIElements;
 
 namespace AuthenticateProfileEditor.Helper
 {

@@ -97,7 +97,10 @@ namespace CommandEditorDll.Model
         {
             get
             {
-                psc = new FactorModel { FactorDeclarationName = "PhysicalSmartcard", FactorDisplayName = "Physical Smartcard" };
+                if (psc == null)
+                {
+                    psc = new FactorModel { FactorDeclarationName = "PhysicalSmartcard", FactorDisplayName = "Physical Smartcard" };
+                }
                 return psc;
             }
         }

@@ -11,7 +11,6 @@ using IntelPolicyUICommons.Models;
 using CommandEditorDll.Model;
 using Properties = CommandEditorDll.Properties;
 using AuthenticateProfileEditor.Helper;
-using IntelPolicyUICommons.Interfaces;
 
 namespace CommandEditorDll.ViewModel
 {

@@ -149,7 +149,7 @@ namespace CommandEditorDll.ViewModel
             get
             {
                 string error = string.Empty;
-                // Keys are binding paths. Only "UserName" and "FactorDeclarationName" have rules;
+                // Keys are binding paths. Only "UserName" and "FactorDeclarationViewModel" have rules;
                 // any other key gets an empty string, meaning no error.
                 if (columnName == "UserName")
                 {
@@ -158,7 +158,7 @@ namespace CommandEditorDll.ViewModel
                         error = Properties.Resource.Error_InvalidUserName;
                     }
                 }
-                else if (columnName == "FactorDeclarationName")
+                else if (columnName == "FactorDeclarationViewModel")
                 {
                     if (FactorDeclarationViewModel == null)
                     {
@@ -194,7 +194,7 @@ namespace CommandEditorDll.ViewModel
         /// </summary>
         internal override void TriggerOnPropertyChanged()
         {
-            this.OnPropertyChanged(new string[] { "FactorDeclarationName", "UserName", "IsValidUser", "DisplayUserValidity" });
+            this.OnPropertyChanged(new string[] { "FactorDeclarationViewModel", "UserName", "IsValidUser", "DisplayUserValidity" });
         }
     }
 }
