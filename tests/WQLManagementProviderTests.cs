@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using WQLManagementProvider;
 using Xunit;
 
 namespace SccmIntegration.Tests
@@ -13,7 +14,8 @@ namespace SccmIntegration.Tests
     /// </summary>
     public class WQLManagementProviderTests
     {
-        private readonly string site = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private string site = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private int exitCode;
 
         private string Run(params string[] args)
         {
@@ -29,6 +31,7 @@ namespace SccmIntegration.Tests
             {
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
+                exitCode = process.ExitCode;
                 return output;
             }
         }
@@ -48,6 +51,7 @@ namespace SccmIntegration.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "packages");
             Run("/Create", "/Path", "\"" + folder + "\"");
+            Assert.Equal(0, exitCode);
 
             var packages = Instances("SMS_Package");
             Assert.Equal(new[] { "Discovery Package", "Install Package", "Policy Package" }, packages.Select(p => (string)p.Element("Name")));
@@ -70,10 +74,31 @@ namespace SccmIntegration.Tests
             Assert.Equal(IdOf("SMS_TaskSequencePackage", "Name", "Enforce Policy", "PackageID"), IdOf("SMS_Advertisement", "AdvertisementName", "Enforce Policy", "PackageID"));
 
             Run("/Remove");
+            Assert.Equal(0, exitCode);
 
             Assert.Equal(new[] { "SMS_Collection", "SMS_SystemResourceList" },
                 XElement.Load(site).Elements("Instance").Select(e => (string)e.Attribute("Class")));
             Assert.Equal("SMS00001", (string)Instances("SMS_Collection").Single().Element("CollectionID"));
+        }
+
+        [Fact]
+        public void RemoveOnAnUnreachableSiteRunsEveryStepAndFails()
+        {
+            // No site file can be made in a missing folder; its name's braces reach the errors.
+            site = Path.Combine(Path.GetTempPath(), "{" + Guid.NewGuid() + "}", "site.xml");
+            string output = Run("/Remove");
+
+            Assert.Equal(1, exitCode);
+            Assert.Contains("RemoveCollections started", output);
+            Assert.Contains("RemovePackages started", output);
+        }
+
+        [Fact]
+        public void ExtractingToAFolderIsReportedAsNotWritable()
+        {
+            var error = Assert.Throws<ResourceHelper.ExtractResultException>(() =>
+                ResourceHelper.ExtractResourceToFile("WQLManagementProvider.Properties.Resource.resources", Path.GetTempPath()));
+            Assert.Equal(ResourceHelper.ExtractResult.CanNotWriteFile, error.Result);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace WQLManagementProvider
         /// </summary>
         private static bool CreatePackages(string path = "")
         {
-            Logger.Instance().WriteLine(string.Format("CreatePackages started path={0}", path));
+            Logger.Instance().WriteLine("CreatePackages started path={0}", path);
             try
             {
                 var WQLActionsInstance = new WQLActions();
@@ -23,7 +23,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -47,7 +47,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -73,7 +73,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -96,7 +96,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -115,7 +115,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -136,7 +136,7 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -146,9 +146,9 @@ namespace WQLManagementProvider
         private static bool RemoveDeploymentPackages()
         {
             Logger.Instance().WriteLine(string.Format("RemoveDeploymentPackages started"));
-            var WQLActionsInstance = new WQLActions();
             try
             {
+                var WQLActionsInstance = new WQLActions();
                 WQLActionsInstance.DeleteDeploymentPackage(TaskSequenceDeploymentPackage.DISCOVER_DEPLOYMENT);
                 WQLActionsInstance.DeleteDeploymentPackage(TaskSequenceDeploymentPackage.INSTALL_DEPLOYMENT);
                 WQLActionsInstance.DeleteDeploymentPackage(TaskSequenceDeploymentPackage.ENFORCE_DEPLOYMENT);
@@ -157,25 +157,29 @@ namespace WQLManagementProvider
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLine(string.Format("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace));
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
                 return false;
             }
         }
-        /// <summary>
-        /// Has no try/catch, so an exception here escapes Remove and reaches the handler in Main,
-        /// skipping the group and package removal.
-        /// </summary>
         private static bool RemoveTaskSequences()
         {
-            var WQLActionsInstance = new WQLActions();
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.DISCOVER_TS);
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.INSTALL_TS);
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.ENFORCE_TS);
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.RESET_TS);
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.UNINSTALL_TS);
-            WQLActionsInstance.DeleteTaskSequence(TaskSequence.AUTO_DEPLOYMENT_TS);
+            try
+            {
+                var WQLActionsInstance = new WQLActions();
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.DISCOVER_TS);
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.INSTALL_TS);
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.ENFORCE_TS);
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.RESET_TS);
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.UNINSTALL_TS);
+                WQLActionsInstance.DeleteTaskSequence(TaskSequence.AUTO_DEPLOYMENT_TS);
 
-            return true;
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
+                return false;
+            }
         }
 
         /// <summary>
@@ -232,10 +236,9 @@ namespace WQLManagementProvider
         }
 
         /// <summary>
-        /// The results of Create and Remove are discarded, so the process exit code does not show
-        /// failure.
+        /// The exit code is 0 on success and 1 when Create or Remove failed or an exception escaped.
         /// </summary>
-        static void Main(string[] args)
+        static int Main(string[] args)
         {
             try
             {
@@ -244,23 +247,26 @@ namespace WQLManagementProvider
                 if (!commandLine.isValidCommand)
                 {
                     commandLine.Usage();
-                    return;
+                    return 0;
                 }
                 switch (commandLine.Command)
                 {
                     case CommandLineParser.CommandType.Create:
                         {
-                            Create(commandLine.FolderPath);
-                            break;
+                            return Create(commandLine.FolderPath) ? 0 : 1;
                         }
                     case CommandLineParser.CommandType.Remove:
                         {
-                            Remove();
-                            break;
+                            return Remove() ? 0 : 1;
                         }
                 }
+                return 0;
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                Logger.Instance().WriteLine("Exception cought :{0}\n stackTrace: {1}", e.Message, e.StackTrace);
+                return 1;
+            }
         }
     }
 }

@@ -104,36 +104,38 @@ namespace WQLManagementProvider
         {
             try
             {
-                Stream resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource);
-                if (resourceStream == null)
+                using (Stream resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource))
                 {
-                    throw new ExtractResultException(ExtractResult.ResourceNotFound);
-                }
-
-                try
-                {
-                    String driveName = Path.GetPathRoot(fullPath);
-                    // The free space check is best effort. If the drive is not found or cannot be
-                    // queried, that error is swallowed and the write is attempted anyway.
-                    DriveInfo driveInfo = DriveInfo.GetDrives().Where(d => d.Name == driveName).First();
-                    if (driveInfo.AvailableFreeSpace < resourceStream.Length)
+                    if (resourceStream == null)
                     {
-                        throw new ExtractResultException(ExtractResult.DiskFull);
+                        throw new ExtractResultException(ExtractResult.ResourceNotFound);
                     }
-                }
-                catch (ExtractResultException)
-                {
-                    // Rethrown so that only the DiskFull result escapes the catch-all below.
-                    throw;
-                }
-                catch
-                {
-                }
 
-                Byte[] assemblyData = new Byte[resourceStream.Length];
-                resourceStream.Read(assemblyData, 0, (Int32)resourceStream.Length);
-                File.WriteAllBytes(fullPath, assemblyData);
-                File.SetAttributes(fullPath, FileAttributes.Hidden);
+                    try
+                    {
+                        String driveName = Path.GetPathRoot(fullPath);
+                        // The free space check is best effort. If the drive is not found or cannot
+                        // be queried, that error is swallowed and the write is attempted anyway.
+                        DriveInfo driveInfo = DriveInfo.GetDrives().Where(d => d.Name == driveName).First();
+                        if (driveInfo.AvailableFreeSpace < resourceStream.Length)
+                        {
+                            throw new ExtractResultException(ExtractResult.DiskFull);
+                        }
+                    }
+                    catch (ExtractResultException)
+                    {
+                        // Rethrown so that only the DiskFull result escapes the catch-all below.
+                        throw;
+                    }
+                    catch
+                    {
+                    }
+
+                    Byte[] assemblyData = new Byte[resourceStream.Length];
+                    resourceStream.Read(assemblyData, 0, (Int32)resourceStream.Length);
+                    File.WriteAllBytes(fullPath, assemblyData);
+                    File.SetAttributes(fullPath, FileAttributes.Hidden);
+                }
             }
             catch (PathTooLongException e)
             {
@@ -143,6 +145,11 @@ namespace WQLManagementProvider
             }
             catch (IOException e)
             {
+                throw new ExtractResultException(ExtractResult.CanNotWriteFile, e);
+            }
+            catch (UnauthorizedAccessException e)
+            {
+                // Access denied, as when the hidden file of an earlier extraction is overwritten.
                 throw new ExtractResultException(ExtractResult.CanNotWriteFile, e);
             }
         }

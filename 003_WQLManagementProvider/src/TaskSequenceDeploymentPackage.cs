@@ -34,6 +34,14 @@ namespace WQLManagementProvider
             Comment = ""
         };
 
+        /// <summary>
+        /// Declared so that the lookup above runs when a deployment is first read, inside the
+        /// caller's try, and not as early as the runtime likes, before that try starts.
+        /// </summary>
+        static TaskSequenceDeploymentPackage()
+        {
+        }
+
         public TaskSequence TaskSequence
         {
             set;

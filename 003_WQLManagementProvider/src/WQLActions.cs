@@ -52,8 +52,8 @@ namespace WQLManagementProvider
 
         /// <summary>
         /// Creates the package, reads its server-assigned PackageID back into p, distributes it to
-        /// every distribution point and refreshes its source. Any failure is logged and swallowed,
-        /// so callers must check p.Display.DataID to learn whether it worked.
+        /// every distribution point and refreshes its source. Any failure is logged and swallowed
+        /// and leaves p.Display.DataID empty, so callers must check it to learn whether it worked.
         /// </summary>
         public void CreatePackage(PackageData p, string parentPackagePath = "")
         {
@@ -85,6 +85,7 @@ namespace WQLManagementProvider
             {
                 Logger.Instance().WriteLine("An exception was caught while creating package {0}, {1}",
                     p.Display.Data.Name, e.Message);    
+                p.Display.DataID = string.Empty;
             }
         }
 
@@ -306,36 +307,40 @@ namespace WQLManagementProvider
 
         public void DeleteDeploymentPackage(TaskSequenceDeploymentPackage deployment)
         {
-            DeleteWQL("SMS_Advertisement", "AdvertisementName", deployment.TaskSequence.Display.Data.Name);
+            DeleteWQL("SMS_Advertisement", "AdvertisementID", deployment.TaskSequence.Display.Data.Name);
         }
 
         /// <summary>
-        /// Opens a new connection on each call. Throws if no collection has exactly this ID.
+        /// Opens a new connection on each call and closes it before returning. Throws if no
+        /// collection has exactly this ID.
         /// </summary>
         public static Collection GetCollectionById(string collectionID)
         {
             string sql = String.Format("SELECT * FROM SMS_Collection where CollectionID = '{0}'", EscapeWql(collectionID));
             WQLActions wqlActions = new WQLActions();
-            IResultObject results = wqlActions.connection.QueryProcessor.ExecuteQuery(sql);
-
-            // Make sure at least 1 result was returned
-            foreach (IResultObject record in results)
+            using (wqlActions.connection)
             {
-                if (record["CollectionID"].StringValue == collectionID)
+                IResultObject results = wqlActions.connection.QueryProcessor.ExecuteQuery(sql);
+
+                // Make sure at least 1 result was returned
+                foreach (IResultObject record in results)
                 {
-                    Collection col = new Collection
+                    if (record["CollectionID"].StringValue == collectionID)
                     {
-                        Display = new DisplayDataAndID
+                        Collection col = new Collection
                         {
-                            Data = new DisplayData
+                            Display = new DisplayDataAndID
                             {
-                                Name = record[Name].StringValue,
-                                Description = record[Comment].StringValue
-                            },
-                            DataID = record["CollectionID"].StringValue
-                        }
-                    };
-                    return col;
+                                Data = new DisplayData
+                                {
+                                    Name = record[Name].StringValue,
+                                    Description = record[Comment].StringValue
+                                },
+                                DataID = record["CollectionID"].StringValue
+                            }
+                        };
+                        return col;
+                    }
                 }
             }
 
@@ -357,14 +362,17 @@ namespace WQLManagementProvider
 
             string sql = String.Format("SELECT * FROM SMS_Collection where Name = '{0}'", EscapeWql(collectionName));
             WQLActions wqlActions = new WQLActions();
-            IResultObject results = wqlActions.connection.QueryProcessor.ExecuteQuery(sql);
-
-            // Make sure at least 1 result was returned
-            foreach (IResultObject record in results)
+            using (wqlActions.connection)
             {
-                if (record[Name].StringValue == collectionName)
+                IResultObject results = wqlActions.connection.QueryProcessor.ExecuteQuery(sql);
+
+                // Make sure at least 1 result was returned
+                foreach (IResultObject record in results)
                 {
-                    return c;
+                    if (record[Name].StringValue == collectionName)
+                    {
+                        return c;
+                    }
                 }
             }
 
@@ -416,7 +424,7 @@ namespace WQLManagementProvider
 
                 // The name comparison ignores case, and every match is deleted. A null name column
                 // throws here.
-                if (!entry.Value[nameColumn].StringValue.ToLower(System.Globalization.CultureInfo.InvariantCulture).Equals(nameToDelete.ToLower()))
+                if (!entry.Value[nameColumn].StringValue.ToLower(System.Globalization.CultureInfo.InvariantCulture).Equals(nameToDelete.ToLower(System.Globalization.CultureInfo.InvariantCulture)))
                     continue;
 
                 // The entry was found so let's delete it

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine
 {
-    public class WqlConnectionManager
+    public class WqlConnectionManager : IDisposable
     {
         public WqlConnectionManager(SmsNamedValuesDictionary namedValues)
         {
@@ -33,13 +33,21 @@ namespace Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine
         }
 
         /// <summary>
-        /// Finds by a path of the form Class.Property='value'.
+        /// The site is kept in the file, so closing the connection has nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+
+        /// <summary>
+        /// Finds by a path of the form Class.Key='value': like a WMI object path, it names the
+        /// class's key property.
         /// </summary>
         public IResultObject GetInstance(string objectPath)
         {
             Match path = Regex.Match(objectPath, @"^(\w+)\.(\w+)='(.*)'$");
-            XElement found = SiteStore.Load().Elements("Instance").FirstOrDefault(e =>
-                (string)e.Attribute("Class") == path.Groups[1].Value && (string)e.Element(path.Groups[2].Value) == path.Groups[3].Value);
+            XElement found = SiteStore.Load().Elements("Instance").FirstOrDefault(e => (string)e.Attribute("Class") == path.Groups[1].Value
+                && path.Groups[2].Value == SiteStore.KeyOf(path.Groups[1].Value) && (string)e.Element(path.Groups[2].Value) == path.Groups[3].Value);
             if (!path.Success || found == null)
             {
                 throw new InvalidOperationException("No instance at " + objectPath);
