@@ -103,12 +103,14 @@ namespace SccmIntegration.Tests
             var tlv = new TlvDictionary();
             tlv.AddToDictionary(0x6C01, 5);
             tlv.AddToDictionary(0x7B14, "SoftFP");
+            tlv.AddToDictionary(0x6C02, -5L);
 
             Assert.Equal(new byte[] { 0x6C, 0x01, 0x00, 0x04, 0, 0, 0, 5 }, tlv.Dictionary.Take(8));
             var entries = TlvDictionary.DeSerializeToTlvDictionaryWithTags(tlv.Dictionary);
-            Assert.Equal(new short[] { 0x6C01, 0x7B14 }, entries.Select(e => e.Tag));
+            Assert.Equal(new short[] { 0x6C01, 0x7B14, 0x6C02 }, entries.Select(e => e.Tag));
             Assert.Equal(5, TlvDictionary.convertToInt(entries[0].Value));
             Assert.Equal("SoftFP", TlvDictionary.convertToString(entries[1].Value));
+            Assert.Equal(-5L, TlvDictionary.convertToLong(entries[2].Value));
         }
     }
 }

@@ -146,9 +146,11 @@ namespace AuthenticateProfileEditor.Helper
                 else
                 {
                     byte[] reversedArray = new byte[8];
-                    for (int i = 0; i < value.Length; i++)
+                    for (int i = 0; i < reversedArray.Length; i++)
                     {
-                        reversedArray[i] = value[value.Length - i - 1]; ;
+                        // The bytes above the value's own repeat its sign bit, as the 4-byte form
+                        // of a long in int range is two's complement.
+                        reversedArray[i] = i < value.Length ? value[value.Length - i - 1] : (byte)((value[0] & 0x80) != 0 ? 0xFF : 0);
                     }
                     value = reversedArray;
                 }

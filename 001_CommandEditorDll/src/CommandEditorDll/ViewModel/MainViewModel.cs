@@ -87,11 +87,12 @@ namespace CommandEditorDll.ViewModel
                 // A null value throws further down in this setter, because the command is
                 // dereferenced.
                 selectedCommand = value;
+                // Setting CommandData also copies the command name into the request header, so the
+                // header always names the selected command. It is installed before the bound
+                // fields are told to reread it.
+                commandModel.AdministrationCommand.CommandData = commandModel.AdministrationCommand.GetCommandData(selectedCommand.CommandType);
                 OnPropertyChanged("SelectedCommand", "DisplayParamSection");
                 selectedCommand.TriggerOnPropertyChanged();
-                // Setting CommandData also copies the command name into the request header, so the
-                // header always names the selected command.
-                commandModel.AdministrationCommand.CommandData = commandModel.AdministrationCommand.GetCommandData(selectedCommand.CommandType);
             }
         }
 
@@ -171,28 +172,31 @@ namespace CommandEditorDll.ViewModel
                             // The path is the machine address followed by the agent's WMI
                             // namespace and class. An unreachable machine makes WMI throw, which
                             // the outer catch reports.
-                            ManagementClass miClass = new ManagementClass(new ManagementPath(String.Format("\\\\{0}\\ROOT\\IntelAuthenticate:Administration", MachineAddress)));
-
-                            ManagementBaseObject inPara = miClass.GetMethodParameters("DoAdministration");
-                            // The agent receives the serialized Management XML as a string
-                            // parameter.
-                            inPara["command"] = serCommand.InnerXml;
-                            // Invoke DoAdministration method.
-                            ManagementBaseObject outPara = miClass.InvokeMethod("DoAdministration", inPara, null);
-                            // Zero means the agent accepted this command. Any other value is
-                            // reported together with the agent's error code and error text.
-                            UInt32 retVal = (UInt32)(outPara["ReturnValue"]);
-                            if (retVal == 0)
+                            using (ManagementClass miClass = new ManagementClass(new ManagementPath(String.Format("\\\\{0}\\ROOT\\IntelAuthenticate:Administration", MachineAddress))))
+                            using (ManagementBaseObject inPara = miClass.GetMethodParameters("DoAdministration"))
                             {
-                                result = true;
-                            }
-                            else
-                            {
-                                msg = string.Format(Properties.Resource.DoAdministrationFailed
-                                    , SelectedCommand.CommandDisplayName
-                                    , retVal
-                                    , outPara["errorcode"]
-                                    , outPara["error"]);
+                                // The agent receives the serialized Management XML as a string
+                                // parameter.
+                                inPara["command"] = serCommand.InnerXml;
+                                // Invoke DoAdministration method.
+                                using (ManagementBaseObject outPara = miClass.InvokeMethod("DoAdministration", inPara, null))
+                                {
+                                    // Zero means the agent accepted this command. Any other value is
+                                    // reported together with the agent's error code and error text.
+                                    UInt32 retVal = (UInt32)(outPara["ReturnValue"]);
+                                    if (retVal == 0)
+                                    {
+                                        result = true;
+                                    }
+                                    else
+                                    {
+                                        msg = string.Format(Properties.Resource.DoAdministrationFailed
+                                            , SelectedCommand.CommandDisplayName
+                                            , retVal
+                                            , outPara["errorcode"]
+                                            , outPara["error"]);
+                                    }
+                                }
                             }
                         }
                         if (result)
