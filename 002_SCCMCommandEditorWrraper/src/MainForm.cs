@@ -45,17 +45,18 @@ namespace SCCMCommandEditorWrraper
                     var resourceId = long.Parse(SelectedObject["ResourceID"].StringValue);
                     var query = new ObjectQuery($"Select * from SMS_G_System_Intel_Intel_Authenticate_Users_1_0 where ResourceID= {resourceId}");
 
-                    ManagementObjectSearcher searcher = new
-                    ManagementObjectSearcher(siteScope, query);
-
-                    var queryCollection = searcher.Get();
-                    var cmd = (UnenrollComandViewModel)dataContext.CommandsList.FirstOrDefault(x => x is UnenrollComandViewModel);
-                    // Throws if CommandsList holds no UnenrollComandViewModel; the empty catch
-                    // turns that into a dialog with no user list.
-                    cmd.Users.Clear();
-                    foreach (ManagementObject mo in queryCollection)
+                    using (ManagementObjectSearcher searcher = new
+                    ManagementObjectSearcher(siteScope, query))
+                    using (var queryCollection = searcher.Get())
                     {
-                        cmd.Users.Add($"{mo["User"]}");
+                        var cmd = (UnenrollComandViewModel)dataContext.CommandsList.FirstOrDefault(x => x is UnenrollComandViewModel);
+                        // Throws if CommandsList holds no UnenrollComandViewModel; the empty catch
+                        // turns that into a dialog with no user list.
+                        cmd.Users.Clear();
+                        foreach (ManagementObject mo in queryCollection)
+                        {
+                            cmd.Users.Add($"{mo["User"]}");
+                        }
                     }
                 }
             }
@@ -65,11 +66,19 @@ namespace SCCMCommandEditorWrraper
             Text=dataContext.Title = $"Reset User Factor for {dataContext.MachineAddress}";
 
             mainViewControl1.DataContext = dataContext;
-                        // The WPF view needs a BitmapSource, so the form's icon is converted
-                        // through a GDI bitmap handle.
-                        dataContext.Icon = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap
-                (this.Icon.ToBitmap().GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            // The WPF view needs a BitmapSource, so the form's icon is converted through a GDI
+            // bitmap handle, which is deleted once copied.
+            using (Bitmap bitmap = this.Icon.ToBitmap())
+            {
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                dataContext.Icon = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap
+                (hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);
+            }
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private void DataContext_CloseEvent()
         {
