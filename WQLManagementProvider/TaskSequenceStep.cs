@@ -151,7 +151,7 @@ namespace WQLManagementProvider
         };
 
         /// <summary>
-        /// Private and never read in the shown code; all steps use RunCommandLine.
+        /// Private and never read; all steps use RunCommandLine.
         /// </summary>
         private StepType Type
         {
@@ -185,7 +185,7 @@ namespace WQLManagementProvider
             get;
         }
         /// <summary>
-        /// Left false in every shown step, so a failing step stops the sequence.
+        /// Left false in every step, so a failing step stops the sequence.
         /// </summary>
         public bool ContinueOnError
         {

@@ -123,7 +123,7 @@ namespace WQLManagementProvider
                     count++;
                     if (count > 0)
                     {
-                        record_query = record as IResultObject;
+                        record_query = record;
                         break;
                     }
                 }
@@ -261,7 +261,7 @@ namespace WQLManagementProvider
             record_sms_tasksequencepackage[Name].StringValue = tSequence.Display.Data.Name;
             record_sms_tasksequencepackage[Category].StringValue = "Intel(R) Authenticate";
             record_sms_tasksequencepackage[Description].StringValue = tSequence.Display.Data.Description;
-            record_sms_tasksequencepackage[ProgramFlagsTag].LongValue = 134221824;
+            record_sms_tasksequencepackage[ProgramFlagsTag].LongValue = (long)(DisabledFlag | AnyPlatformFlag);
             record_sms_tasksequencepackage[Version].StringValue = tSequence.Display.Data.Ver;
 
 
@@ -428,8 +428,8 @@ namespace WQLManagementProvider
                     continue;
 
                 // The entry was found so let's delete it
-                string intIDKey = entry.Value[primaryKey].StringValue;
-                IResultObject tmpRecord = connection.GetInstance(String.Format("{0}.{1}='{2}'", className, primaryKey, intIDKey));
+                string idKey = entry.Value[primaryKey].StringValue;
+                IResultObject tmpRecord = connection.GetInstance(String.Format("{0}.{1}='{2}'", className, primaryKey, idKey));
                 tmpRecord.Delete();
             }
         }

@@ -89,7 +89,7 @@ namespace AuthenticateProfileEditor.Helper
         public static byte[] convertToByteArray(long value)
         {
             byte[] val = BitConverter.GetBytes(value);
-            if ((long)int.MaxValue >= value && (long)int.MinValue <= value)
+            if (int.MaxValue >= value && int.MinValue <= value)
             {
                 return Reverse(val.Take(4).ToArray());
             }
@@ -247,7 +247,6 @@ namespace AuthenticateProfileEditor.Helper
 
         public static List<byte[]> DeSerializeToTlvDictionary(byte[] SeralizedTlvDictionary, int index = 0)
         {
-            TlvDictionary tlvDictionary = new TlvDictionary();
             bool lastIndex = false;
 
             List<byte[]> keysByte = new List<byte[]>();
@@ -261,17 +260,17 @@ namespace AuthenticateProfileEditor.Helper
                 Int16 Length = BitConverter.ToInt16(Reverse(new byte[] { SeralizedTlvDictionary[index + 2], SeralizedTlvDictionary[index + 3] }), 0);
 
                 // Value
-                byte[] tLVCertChain = new byte[Length];
+                byte[] tlvValue = new byte[Length];
                 int j = 0;
                 index = index + 4;
 
                 for (int i = index; i < index + Length; i++)
                 {
-                    tLVCertChain[j] = SeralizedTlvDictionary[i];
+                    tlvValue[j] = SeralizedTlvDictionary[i];
                     j++;
                 }
-                keysByte.Add(tLVCertChain);
-                index += tLVCertChain.Length;
+                keysByte.Add(tlvValue);
+                index += tlvValue.Length;
 
                 // It reaches last of the byte array
                 if (index == SeralizedTlvDictionary.Length)
@@ -295,7 +294,6 @@ namespace AuthenticateProfileEditor.Helper
         public static List<TagVsValue> DeSerializeToTlvDictionaryWithTags(byte[] SeralizedTlvDictionary, int index = 0)
         {
             var res = new List<TagVsValue>();
-            TlvDictionary tlvDictionary = new TlvDictionary();
             bool lastIndex = false;
 
             while (!lastIndex)
@@ -307,18 +305,18 @@ namespace AuthenticateProfileEditor.Helper
                 Int16 Length = BitConverter.ToInt16(Reverse(new byte[] { SeralizedTlvDictionary[index + 2], SeralizedTlvDictionary[index + 3] }), 0);
 
                 // Value
-                byte[] tLVCertChain = new byte[Length];
+                byte[] tlvValue = new byte[Length];
                 int j = 0;
                 index = index + 4;
 
                 for (int i = index; i < index + Length; i++)
                 {
-                    tLVCertChain[j] = SeralizedTlvDictionary[i];
+                    tlvValue[j] = SeralizedTlvDictionary[i];
                     j++;
                 }
                 
-                res.Add(TagVsValue.Make(Tag, tLVCertChain));
-                index += tLVCertChain.Length;
+                res.Add(TagVsValue.Make(Tag, tlvValue));
+                index += tlvValue.Length;
 
                 // It reaches last of the byte array
                 if (index == SeralizedTlvDictionary.Length)
