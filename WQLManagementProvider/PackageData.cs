@@ -9,8 +9,8 @@ namespace WQLManagementProvider
     public class PackageData
     {
         /// <summary>
-        /// DataID starts empty for every package; only a successful CreatePackage fills it, so it must
-        /// not be relied on as set.
+        /// DataID starts empty for every package; only a successful CreatePackage fills it, so it
+        /// must not be relied on as set.
         /// </summary>
         public static readonly PackageData DISCOVER_PACKAGE = new PackageData
         {
